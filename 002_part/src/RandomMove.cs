@@ -1,6 +1,26 @@
 [System.Serializable]
 public partial class RandomMove : UnityEngine.MonoBehaviour
 {
+    public int state;
+    public int rnd;
+    public float behavChangeTime;
+    public float timeOfChange;
+    public float timeCounter;
+    public float killTimeCounter;
+    public float rotTimeCounter;
+    public float moveSpeed;
+    public float moveAnimSpeed;
+    public float rotSpeed;
+    public float rotTreshold;
+    public float killTime;
+    public float lendulet;
+    public float xStart;
+    public float zStart;
+    public bool right;
+    public bool stateChangeDone;
+    public bool useMove2;
+    public bool move2;
+
     public RandomMove()
     {
         state = 1;
