@@ -509,6 +509,10 @@ public class SetGameObjectives : MonoBehaviour {
 
 		Debug.Log ("Fox----" + Total_Killed_Fox + "---Hipo----" + Total_Killed_Hipo);
 
+		// The end scene shows the score stored under "ScoreValue".
+		PlayerPrefs.SetInt ("ScoreValue", totalScoreValue);
+		PlayerPrefs.Save ();
+
 		// This runs after every call, so once all goals are met, each later call sends
 		// LevelCompletion again.
 		Check_All_Killed ();
