@@ -55,6 +55,7 @@ public class MainMenu : MonoBehaviour
 	}
 		public void SendFeedbackMail()
 	{
+		Application.OpenURL("mailto:feedback@studio.example?subject=Feedback");
 		}
 	
 	public void Privacy_()
