@@ -211,6 +211,8 @@ public class PlayerScript : MonoBehaviour
 			    	PlayerObject.GetComponent<Animation>().CrossFade("idle2");
 		}
 
+		RayCastWater_Colision();
+
            
            
 		
