@@ -16,7 +16,7 @@ public class WayPath : MonoBehaviour
     public bool isCustomStart;
 
     bool follow = true;
-    void start()
+    void Start()
     {
         follow = false;
         Debug.Log("TrainWayPointFollow starts");
