@@ -219,10 +219,11 @@ public static class Scenes
         GameObject jump = null;
         jump = Button("Jump", knob, () => playerScript.JumbButton_OnClick(jump));
 
-        // The maps: one follows the player, the other holds the level pointers.
+        // The maps follow the player; the second holds the level pointers.
         controller.Map = Make("Map", null, true, 0f, 50f);
         controller.Map.AddComponent<MApMover>().Following_Obj = player;
-        controller.Map2 = Make("MapPointers");
+        controller.Map2 = Make("MapPointers", null, true, 0f, 50f);
+        controller.Map2.AddComponent<MApMover>().Following_Obj = player;
         controller.Map2.AddComponent<MapEnemies>().Enemies = new[] { "Rabit_Pointer", "Chicken_Pointer", "Stag_Pointer", "Sheep_Pointer", "Goat_Pointer", "Zebra_Pointer", "Cow_Pointer" }
             .Select(name => Make(name, controller.Map2, false)).ToArray();
 

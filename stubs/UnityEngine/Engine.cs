@@ -151,10 +151,6 @@ namespace UnityEngine
                 foreach (Transform child in gameObject.transform.children.ToArray())
                     DestroyNow(child.gameObject);
             }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
         }
     }
 

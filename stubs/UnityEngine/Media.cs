@@ -38,8 +38,7 @@ namespace UnityEngine
 
     public enum QueueMode
     {
-        CompleteOthers,
-        PlayNow
+        CompleteOthers
     }
 
     public class AnimationState

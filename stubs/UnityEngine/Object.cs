@@ -61,7 +61,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+            return components.OfType<T>().FirstOrDefault();
         }
 
         /// <summary>This object's component, else the nearest parent's.</summary>

@@ -27,7 +27,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
 
         public Transform transform => collider.transform;
     }
@@ -63,7 +62,7 @@ namespace UnityEngine
                 float distance = -along - (float)Math.Sqrt(disc);
                 if (distance < 0f || distance > maxDistance || (hitInfo.collider != null && distance >= hitInfo.distance))
                     continue;
-                hitInfo = new RaycastHit { collider = collider, distance = distance, point = origin + dir * distance };
+                hitInfo = new RaycastHit { collider = collider, distance = distance };
             }
             return hitInfo.collider != null;
         }
