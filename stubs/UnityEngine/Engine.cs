@@ -30,7 +30,7 @@ namespace UnityEngine
             public int frame;
         }
 
-        /// <summary>The old scene's objects go and the host builds the new one.</summary>
+        /// <summary>The old scene's objects go and the host builds the new one, started before it is shown.</summary>
         public static void Load(string scene)
         {
             foreach (GameObject obj in objects)
@@ -42,6 +42,7 @@ namespace UnityEngine
             pendingScene = null;
             Console.WriteLine("scene: " + scene);
             build(scene);
+            StartNew();
         }
 
         /// <summary>
@@ -53,18 +54,10 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             clock += Time.deltaTime;
-            MonoBehaviour[] behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                if (!behaviour.started && Live(behaviour))
-                {
-                    behaviour.started = true;
-                    Send(behaviour, "Start");
-                }
-            }
+            StartNew();
             events?.Invoke();
             Physics.Collide();
-            foreach (MonoBehaviour behaviour in behaviours)
+            foreach (MonoBehaviour behaviour in Behaviours())
             {
                 if (behaviour.started && Live(behaviour))
                     Send(behaviour, "Update");
@@ -84,6 +77,24 @@ namespace UnityEngine
             Input.EndFrame();
             if (pendingScene != null)
                 Load(pendingScene);
+        }
+
+        static MonoBehaviour[] Behaviours()
+        {
+            return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+        }
+
+        /// <summary>Start, once, for each behaviour enabled on an active object that has not had it.</summary>
+        static void StartNew()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (!behaviour.started && Live(behaviour))
+                {
+                    behaviour.started = true;
+                    Send(behaviour, "Start");
+                }
+            }
         }
 
         static bool Live(MonoBehaviour behaviour)
