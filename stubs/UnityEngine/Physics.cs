@@ -119,15 +119,19 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        /// <summary>The layer's index in ProjectSettings/TagManager.asset, or -1.</summary>
+        static string[] layers;
+
+        /// <summary>The layer's index in ProjectSettings/TagManager.asset, read once, or -1.</summary>
         public static int NameToLayer(string layerName)
         {
-            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"));
-            int start = Array.FindIndex(lines, line => line.Trim() == "layers:");
-            for (int i = start + 1; start >= 0 && i < lines.Length && lines[i].TrimStart().StartsWith("-"); i++)
-                if (lines[i].Trim().Substring(1).Trim() == layerName)
-                    return i - start - 1;
-            return -1;
+            if (layers == null)
+            {
+                string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"));
+                int start = Array.FindIndex(lines, line => line.Trim() == "layers:");
+                layers = lines.Skip(start + 1).TakeWhile(line => start >= 0 && line.TrimStart().StartsWith("-"))
+                    .Select(line => line.Trim().Substring(1).Trim()).ToArray();
+            }
+            return Array.IndexOf(layers, layerName);
         }
     }
 }
