@@ -2,6 +2,7 @@
 // line (see README), and on `look` prints what the screen shows.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +13,8 @@ public static class Program
     {
         if (args.Contains("--android"))
             Application.platform = RuntimePlatform.Android;
+        // Kept beside the built program, as a phone keeps them on the device.
+        PlayerPrefs.file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         bool quit = false;
         Application.quitting += () => quit = true;
         Host.Start("Home");

@@ -4,6 +4,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -176,7 +178,27 @@ namespace UnityEngine
     /// <summary>Kept for the life of the process; a missing key reads 0 or "".</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        /// <summary>
+        /// The file the host names to keep the preferences from one start to the next, as a phone
+        /// keeps them; while none is named they last for this process only.
+        /// </summary>
+        public static string file;
+        static Dictionary<string, object> saved;
+
+        static Dictionary<string, object> values
+        {
+            get
+            {
+                if (saved == null)
+                {
+                    saved = new Dictionary<string, object>();
+                    if (file != null && File.Exists(file))
+                        foreach (string[] line in File.ReadAllLines(file).Select(l => l.Split('\t', 3)))
+                            saved[line[0]] = line[1] == "int" ? int.Parse(line[2], CultureInfo.InvariantCulture) : line[2];
+                }
+                return saved;
+            }
+        }
 
         public static int GetInt(string key)
         {
@@ -198,8 +220,11 @@ namespace UnityEngine
             values[key] = value;
         }
 
+        /// <summary>Writes every key, one a line: name, type (int or string) and value.</summary>
         public static void Save()
         {
+            if (file != null)
+                File.WriteAllLines(file, values.Select(v => v.Key + "\t" + (v.Value is int ? "int" : "string") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
         }
 
         public static void DeleteAll()
