@@ -70,6 +70,17 @@ public static class Program
         GameObject player = Scenes.Find("Player");
         if (player)
             Console.WriteLine(Describe(player, Scenes.Find("PlayerModel")) + FormattableString.Invariant($", time scale {Time.timeScale:0.00}"));
+        GameObject ground = Scenes.Find("Ground");
+        if (ground)
+        {
+            Console.WriteLine("sky " + (RenderSettings.skybox ? RenderSettings.skybox.name : "none") + ", ground " + ground.GetComponent<Renderer>().material.name);
+            foreach (string name in new[] { "Map", "MapPointers" })
+            {
+                Vector3 map = Scenes.Find(name).transform.position;
+                Console.Write(FormattableString.Invariant($"{name} at ({map.x:0.0}, {map.z:0.0}), "));
+            }
+            Console.WriteLine("pointers: " + string.Join(" ", Scenes.Find("MapPointers").GetComponent<MapEnemies>().Enemies.Where(p => p.activeInHierarchy).Select(p => p.name)));
+        }
         foreach (GameObject animal in Scenes.animals.Where(a => a && a.activeInHierarchy))
             Console.WriteLine(Describe(animal, animal));
     }

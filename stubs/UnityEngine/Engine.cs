@@ -42,6 +42,8 @@ namespace UnityEngine
             destroys.Clear();
             Physics.touching.Clear();
             pendingScene = null;
+            // Each scene brings its own lighting; the host's scenes have no skybox of their own.
+            RenderSettings.skybox = null;
             Console.WriteLine("scene: " + scene);
             build(scene);
             StartNew();
