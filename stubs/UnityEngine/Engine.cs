@@ -177,7 +177,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    /// <summary>Kept for the life of the process; a missing key reads 0 or "".</summary>
+    /// <summary>A missing key reads 0 or "".</summary>
     public static class PlayerPrefs
     {
         /// <summary>
