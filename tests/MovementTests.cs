@@ -145,6 +145,23 @@ public class MovementTests
     }
 
     [Fact]
+    public void AnOpenPathEndsAtItsLastNode()
+    {
+        Game.Start("GamePlay", ("Level", 1));
+        GameObject stag = Game.Animal("STAG");
+        WayPath path = stag.GetComponent<WayPath>();
+        path.path.isCircular = false;
+        path.objectToMoveTowards = path.path.nodes[3];
+        path.enabled = true;
+        Host.Wait(5f);
+        Assert.Equal(4, path.currentNodeIndex);
+        Vector3 at = stag.transform.position;
+        Host.Wait(1f);
+        Assert.Equal(at, stag.transform.position);
+        Assert.DoesNotContain("IndexOutOfRange", Game.Log.ToString());
+    }
+
+    [Fact]
     public void ANewPathHoldsTheAnimalUntilItsStartNodeIsSet()
     {
         Game.Start("GamePlay", ("Level", 1));

@@ -54,9 +54,15 @@ public class WayPath : MonoBehaviour
 
     void checkAndChangeNextNode()
     {
-        // A node counts as reached within 2 units, and the target advances to the next node.
+        // A node counts as reached within 2 units, and the target advances to the next node. The
+        // last node of a non-circular path ends the following there.
         if ((transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2)
         {
+            if (currentNodeIndex == path.nodes.Length - 1)
+            {
+                follow = false;
+                return;
+            }
             currentNodeIndex++;
             objectToMoveTowards = path.nodes[currentNodeIndex];
 
