@@ -48,7 +48,6 @@ public partial class RandomMove2 : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var boo = true;
         timeCounter += UnityEngine.Time.deltaTime;
         killTimeCounter += UnityEngine.Time.deltaTime;
         if (timeCounter > behavChangeTime)
@@ -124,7 +123,7 @@ public partial class RandomMove2 : UnityEngine.MonoBehaviour
             }
             // lendulet is the turn rate and changes by 10 per second times rotSpeed. For example,
             // it reaches ±30 after 3 seconds.
-            if (right == boo)
+            if (right)
                 lendulet = lendulet - (10 * UnityEngine.Time.deltaTime * rotSpeed);
             if (right == false)
                 lendulet = lendulet + (10 * UnityEngine.Time.deltaTime * rotSpeed);
@@ -149,14 +148,14 @@ public partial class RandomMove2 : UnityEngine.MonoBehaviour
                 this.GetComponent<UnityEngine.Animation>().CrossFade("run", 0.3f);
                 this.GetComponent<UnityEngine.Animation>()["run"].speed = moveAnimSpeed;
             }
-            if (move2 == boo)
+            if (move2)
             {
                 if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("run") && useMove2 == false)
                 {
                     this.GetComponent<UnityEngine.Animation>().CrossFade("run", 0.3f);
                     this.GetComponent<UnityEngine.Animation>()["run"].speed = moveAnimSpeed;
                 }
-                if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("move2") && useMove2 == boo)
+                if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("move2") && useMove2)
                 {
                     this.GetComponent<UnityEngine.Animation>().CrossFade("move2", 0.3f);
                     this.GetComponent<UnityEngine.Animation>()["move2"].speed = moveAnimSpeed;

@@ -51,7 +51,6 @@ public partial class SolriRel_critterBehavior : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var boo = true;
         timeCounter += UnityEngine.Time.deltaTime;
         killTimeCounter += UnityEngine.Time.deltaTime;
         if (timeCounter > behavChangeTime)
@@ -127,7 +126,7 @@ public partial class SolriRel_critterBehavior : UnityEngine.MonoBehaviour
             }
             // lendulet is the turn rate and changes by 10 per second times rotSpeed. For example,
             // it reaches ±30 after 3 seconds.
-            if (right == boo)
+            if (right)
                 lendulet = lendulet - (10 * UnityEngine.Time.deltaTime * rotSpeed);
             if (right == false)
                 lendulet = lendulet + (10 * UnityEngine.Time.deltaTime * rotSpeed);
@@ -152,14 +151,14 @@ public partial class SolriRel_critterBehavior : UnityEngine.MonoBehaviour
                 this.GetComponent<UnityEngine.Animation>().CrossFade("move", 0.3f);
                 this.GetComponent<UnityEngine.Animation>()["move"].speed = moveAnimSpeed;
             }
-            if (move2 == boo)
+            if (move2)
             {
                 if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("move") && useMove2 == false)
                 {
                     this.GetComponent<UnityEngine.Animation>().CrossFade("move", 0.3f);
                     this.GetComponent<UnityEngine.Animation>()["move"].speed = moveAnimSpeed;
                 }
-                if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("move2") && useMove2 == boo)
+                if (!this.GetComponent<UnityEngine.Animation>().IsPlaying("move2") && useMove2)
                 {
                     this.GetComponent<UnityEngine.Animation>().CrossFade("move2", 0.3f);
                     this.GetComponent<UnityEngine.Animation>()["move2"].speed = moveAnimSpeed;
