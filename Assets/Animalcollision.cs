@@ -134,7 +134,7 @@ public class Animalcollision : MonoBehaviour {
 
 
 	}
-	void OnCollisionExit (Collision foxwith) {
+	void OnCollisionExit (Collision animal) {
 		
 	}
 

@@ -589,7 +589,7 @@ public class SetGameObjectives : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator Empty_Flash_Text()
+	private IEnumerator Empty_Objective_Text()
 	{
 		yield return new WaitForSeconds (3);
 		
